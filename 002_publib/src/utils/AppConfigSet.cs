@@ -1,0 +1,9 @@
+namespace pub_lib.utils
+{
+    class AppConfigSet : ConfigSet
+    {
+        public AppConfigSet()
+        {
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+
+namespace pub_lib.utils
+{
+    public class IPAddrComparer : System.Collections.Generic.IComparer<string>
+    {
+        //Called by the List<string>.Sort() method to compare two strings
+        public int Compare(string x, string y)
+        {
+            int compareResult = 0;
+            
+            string x1=x;
+            string y1=y;
+
+            if (IPCompare.IsGreater(x1, y1))
+            {
+                compareResult = 1;
+            }
+            else if (IPCompare.IsLess(x1, y1)) {
+                compareResult = -1;
+            }
+            return compareResult;
+        }
+
+    }
+}
