@@ -52,7 +52,7 @@ namespace pub_lib.utils
                 return "";
             }
 
-            List<String> lines = new List<String>(File.ReadAllLines(path));
+            String[] lines = File.ReadAllLines(path);
             int sectionEnd;
             int keyLine = findKey(lines, section, key, out sectionEnd);
             if (keyLine < 0)
@@ -65,7 +65,7 @@ namespace pub_lib.utils
 
         //returns the line of the key in the first section of that name, else -1;
         //sectionEnd is the line after the section's last line that is not blank, or -1 where there is no such section
-        int findKey(List<String> lines, String section, String key, out int sectionEnd)
+        int findKey(IList<String> lines, String section, String key, out int sectionEnd)
         {
             sectionEnd = -1;
             bool inSection = false;
