@@ -24,6 +24,7 @@ public class UtilsTests
     {
         Assert.Equal(@"C:\tmp\x\y", call<string>(utils, "concatWindowsPath", "C:/tmp/", "/x/y"));
         Assert.Equal("a/b/c", call<string>(utils, "concatLinuxPath", @"a\b\\", @"\c"));
+        Assert.Equal(@"\\server\share\res", call<string>(utils, "concatWindowsPath", "//server/share", "res"));
         Assert.Equal("a/b", call<string>(utils, "removeDupPathSplit", "a////b", "/"));
         Assert.Equal("x", call<string>(utils, "trimPrePathSPlit", @"\/x"));
         Assert.Equal(@"\x", call<string>(utils, "trimPrePathSPlit", @"/\x"));
@@ -106,7 +107,7 @@ public class UtilsTests
         string[] shown = { "1024", "1K", "1.23K", "1024K", "1M", "1.5M", "1024M", "1G", "3G" };
         Assert.Equal(shown, sizes.Select(size => call<string>(utils, "getFileSizeWithUnit", size)));
         DateTime start = new DateTime(2026, 1, 1);
-        Assert.Equal("2:5:3", call<string>(utils, "getTimeOffsetStr", start, start + new TimeSpan(1, 2, 5, 3)));
+        Assert.Equal("26:5:3", call<string>(utils, "getTimeOffsetStr", start, start + new TimeSpan(1, 2, 5, 3)));
         Assert.Equal(90.5, call<double>(utils, "getTimeOffsetInSeconds", start, start.AddSeconds(90.5)));
         string id = call<string>(utils, "genGuID");
         Assert.NotEqual(Guid.Empty, Guid.Parse(id));

@@ -39,9 +39,13 @@ namespace BatchMailSender
         }
         public static string concatPath(string path1, string path2, string pathSplit) {
             // The separator is always inserted, and doubles are collapsed afterwards, e.g.
-            // "C:\tmp\" and "x" become "C:\tmp\\x", then "C:\tmp\x".
+            // "C:\tmp\" and "x" become "C:\tmp\\x", then "C:\tmp\x". A leading double one of
+            // path1, as in \\server\share, is kept.
             string str = path1 + pathSplit + path2;
             str = removeDupPathSplit(str, pathSplit);
+            if (path1.StartsWith(pathSplit + pathSplit)) {
+                str = pathSplit + str;
+            }
             return str;
         }
         public static string removeDupPathSplit(string path, string pathSplit) {
@@ -124,6 +128,7 @@ namespace BatchMailSender
 
             // Blocks the calling thread until the child process exits.
             process.WaitForExit();
+            process.Dispose();
         }
         // return split file dir path
         public static string rarSplit(int fileSize, string fileSizeUnit, string srcFilePath) {
@@ -175,9 +180,9 @@ namespace BatchMailSender
         public static string getTimeOffsetStr(DateTime time1, DateTime time2) {
             string str = "";
             TimeSpan ts = time2 - time1;
-            // Hours excludes whole days and fields are not zero-padded, so 26 h 5 min 3 s gives
-            // "2:5:3".
-            str = ts.Hours + ":" + ts.Minutes + ":" + ts.Seconds;
+            // Whole days count in the hours and fields are not zero-padded, so 26 h 5 min 3 s gives
+            // "26:5:3".
+            str = (int)ts.TotalHours + ":" + ts.Minutes + ":" + ts.Seconds;
             return str;
         }
         public static string getFileSizeWithUnit(long sizeInByte) {

@@ -73,11 +73,15 @@ namespace pub_lib.utils
         public static string concatPath(string path1, string path2, string pathSplit)
         {
             // A separator is always inserted and then any doubled one is collapsed, so "a\" plus
-            // "\b" gives "a\b".
+            // "\b" gives "a\b". A leading double one of path1, as in \\server\share, is kept.
             string concatPath = path1 + pathSplit + path2;
 
 
             concatPath = removeDupPathSplit(concatPath, pathSplit);
+            if (path1.StartsWith(pathSplit + pathSplit))
+            {
+                concatPath = pathSplit + concatPath;
+            }
 
             return concatPath;
 
@@ -244,10 +248,9 @@ namespace pub_lib.utils
             string timeOffsetStr = "";
             TimeSpan span = time2 - time1;
 
-            // Only the Hours, Minutes and Seconds parts are used, so whole days are dropped: 26
-            // hours gives "2:0:0". Parts are not zero-padded, and a negative span gives negative
-            // parts.
-            timeOffsetStr = span.Hours + ":" + span.Minutes + ":" + span.Seconds;
+            // Whole days count in the hours: 26 hours gives "26:0:0". Parts are not zero-padded,
+            // and a negative span gives negative parts.
+            timeOffsetStr = (int)span.TotalHours + ":" + span.Minutes + ":" + span.Seconds;
 
 
 
