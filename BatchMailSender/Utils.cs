@@ -20,12 +20,12 @@ namespace BatchMailSender
             return getDir(Application.ExecutablePath);
         }
         public static string getDir(string filePath) {
-            string dataDic = Path.GetDirectoryName(filePath);
-            return dataDic;
+            string dir = Path.GetDirectoryName(filePath);
+            return dir;
         }
         public static string getFileName(string filePath) {
-            string appName = Path.GetFileName(filePath);
-            return appName;
+            string fileName = Path.GetFileName(filePath);
+            return fileName;
         }
         public static string concatLinuxPath(string path1, string path2) {
             path1 = path1.Replace("\\", "/");
@@ -109,9 +109,7 @@ namespace BatchMailSender
             comboBox.Text = "";
         }
         public static string genGuID() {
-            Guid guid = new Guid();
-            guid = Guid.NewGuid();
-            return guid.ToString();
+            return Guid.NewGuid().ToString();
         }
         public static void startNewProcess(string exePath, string arguments) {
             System.Diagnostics.Process process = new System.Diagnostics.Process();
@@ -193,11 +191,11 @@ namespace BatchMailSender
             // The tests are strictly greater, so exactly 1024 bytes stays "1024" with no unit;
             // 1572864 bytes gives "1.5M".
             if (sizeInByte > GB_to_Byte) {
-                str = keepTwoDigitsAfterDot(sizeInByte / 1073741824.0) + "G";
+                str = keepTwoDigitsAfterDot((double)sizeInByte / GB_to_Byte) + "G";
             } else if (sizeInByte > MB_to_Byte) {
-                str = keepTwoDigitsAfterDot(sizeInByte / 1048576.0) + "M";
+                str = keepTwoDigitsAfterDot((double)sizeInByte / MB_to_Byte) + "M";
             } else if (sizeInByte > K_to_Byte) {
-                str = keepTwoDigitsAfterDot(sizeInByte / 1024.0) + "K";
+                str = keepTwoDigitsAfterDot((double)sizeInByte / K_to_Byte) + "K";
             }
             return str;
         }
