@@ -167,17 +167,17 @@ namespace pub_lib.utils
         public static string getEditedText(LabelEditEventArgs e, ListViewItem selectedItem)
         {
 
-            string fileName = selectedItem.Text;
+            string editedText = selectedItem.Text;
 
             // The label is null when the edit is cancelled or left unchanged, so the item's
             // current text is kept.
             if (e.Label != null)
             {
-                fileName = e.Label;
+                editedText = e.Label;
 
             }
 
-            return fileName;
+            return editedText;
         }
 
 
@@ -192,11 +192,7 @@ namespace pub_lib.utils
 
         public static String genGuID()
         {
-            Guid guid = new Guid();
-
-            guid = Guid.NewGuid();
-
-            return guid.ToString();
+            return Guid.NewGuid().ToString();
         }
 
 
@@ -279,7 +275,7 @@ namespace pub_lib.utils
             }
             else if (sizeInByte > 1024)
             {
-                sizeStr = keepTwoDigitsAfterDot(sizeInByte * 1.0 / (1024)) + "K";
+                sizeStr = keepTwoDigitsAfterDot(sizeInByte / 1024.0) + "K";
             }
 
 
@@ -290,9 +286,7 @@ namespace pub_lib.utils
         {
 
             // Math.Round defaults to banker's rounding, so 2.345 rounds to 2.34.
-            double conerted = Math.Round(data, 2);
-
-            return conerted;
+            return Math.Round(data, 2);
 
         }
 
