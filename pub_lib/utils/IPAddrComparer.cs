@@ -9,15 +9,12 @@ namespace pub_lib.utils
         public int Compare(string x, string y)
         {
             int compareResult = 0;
-            
-            string x1=x;
-            string y1=y;
 
-            if (IPCompare.IsGreater(x1, y1))
+            if (IPCompare.IsGreater(x, y))
             {
                 compareResult = 1;
             }
-            else if (IPCompare.IsLess(x1, y1)) {
+            else if (IPCompare.IsLess(x, y)) {
                 compareResult = -1;
             }
             return compareResult;
