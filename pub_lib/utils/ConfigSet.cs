@@ -16,8 +16,7 @@ namespace pub_lib.utils
         {
             String appDir = Utils.getAppDir();
             String dataDirPath = Utils.concatWindowsPath(appDir, Constants.DATA_DIR_NAME);
-            String configFileName = Constants.CONFIG_FILE_NAME;
-            String finalFile = Utils.concatWindowsPath(dataDirPath, configFileName);
+            String finalFile = Utils.concatWindowsPath(dataDirPath, Constants.CONFIG_FILE_NAME);
             return finalFile;
         }
 

@@ -54,9 +54,8 @@ namespace pub_lib.utils
                 return finalFile;
             }
             else {
-                const String split = Constants.RES_CONCAT_SIGN;
                 String localeSubStr = getSysLangStr(localeStr);
-                iniFileName = Constants.RES_PREFIX + split + localeSubStr + Constants.RES_SUFFIX;
+                iniFileName = Constants.RES_PREFIX + Constants.RES_CONCAT_SIGN + localeSubStr + Constants.RES_SUFFIX;
                 finalFile = Utils.concatWindowsPath(resDirPath, iniFileName);
                 if (File.Exists(finalFile))
                 {
